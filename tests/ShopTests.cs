@@ -36,11 +36,15 @@ public class ShopTests
         Start(null, "wait 2");
         ItemVehicleScript[] page = Page();
         page[0].unlocked = page[1].unlocked = page[3].unlocked = true;
-        CoinManager.coin = 1200;
+        CoinManager.coin = 5500;
+        for (int i = 0; i < 10; i++)
+        {
+            page[2].unlocked = false;
+            Run("click PageCoin");
+            Assert.True(page[2].unlocked);
+        }
         Run("click PageCoin");
-        Assert.True(page[2].unlocked);
-        Run("click PageCoin");
-        Assert.Equal(700, CoinManager.coin);
+        Assert.Equal(500, CoinManager.coin);
         Assert.False(Shown("TipText"));
     }
 
