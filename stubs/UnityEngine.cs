@@ -46,10 +46,10 @@ namespace UnityEngine
             List<GameObject> tree = Host.Tree(go).ToList();
             tree.ForEach(g => g.destroyed = true);
             Host.Sync(go, true);
-            foreach (MonoBehaviour b in tree.SelectMany(g => g.components).OfType<MonoBehaviour>())
+            foreach (Component c in tree.SelectMany(g => g.components))
             {
-                b.destroyed = true;
-                if (b.awoken) b.Message("OnDestroy");
+                c.destroyed = true;
+                if (c is MonoBehaviour b && b.awoken) b.Message("OnDestroy");
             }
             if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
             else Host.roots.Remove(go);
