@@ -76,10 +76,12 @@ public static class Program
     {
         foreach (GameObject g in Host.Objects().Where(g => g.activeInHierarchy))
         {
-            if (g.GetComponent<Text>()) Console.WriteLine(g.name + ": Text \"" + g.GetComponent<Text>().text + "\"");
+            Text text = g.GetComponent<Text>();
             Image image = g.GetComponent<Image>();
+            Button button = g.GetComponent<Button>();
+            if (text) Console.WriteLine(g.name + ": Text \"" + text.text + "\"");
             if (image) Console.WriteLine(g.name + ": Image " + (image.sprite ? image.sprite.name : "none") + " " + image.fillAmount.ToString("0.##"));
-            if (g.GetComponent<Button>()) Console.WriteLine(g.name + ": Button" + (g.GetComponent<Button>().interactable ? "" : " not") + " interactable");
+            if (button) Console.WriteLine(g.name + ": Button" + (button.interactable ? "" : " not") + " interactable");
         }
     }
 
