@@ -277,6 +277,7 @@ public class Dial : MonoBehaviour {
 		print ("reward5MaxCallBack  "+rewardNumbs[curRotNumb-1]*4);
 		addCoins (rewardNumbs[curRotNumb-1]*4);
 		rewardPanel.gameObject.SetActive (false);
+		dialPanel.gameObject.SetActive (true);
 	}
 
 

@@ -35,8 +35,7 @@ public class SDKManager : MonoBehaviour
     public static bool cps;
 
     /// <summary>
-    /// Returns the cached static reference and creates one only when it is null. Awake does not
-    /// assign this field.
+    /// Returns the scene's manager, which Awake caches, and creates one only when it is null.
     /// </summary>
     public static SDKManager GetInstance()
     {
@@ -49,6 +48,7 @@ public class SDKManager : MonoBehaviour
     }
     void Awake()
     {
+        instance = this;
         gameObject.name = "SDKManager";
         GameObject.DontDestroyOnLoad(gameObject);
 
@@ -549,7 +549,7 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             if (activity != null)
             {
                 switch (AD_TYPE)
@@ -596,7 +596,7 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             if (activity != null)
             {
                 

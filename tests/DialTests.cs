@@ -60,7 +60,7 @@ public class DialTests
     }
 
     [Fact]
-    public void Five_times_pays_four_times_the_slot_more_and_hides_the_reward()
+    public void Five_times_pays_four_times_the_slot_more_and_goes_back_to_the_wheel()
     {
         OpenDial();
         Run("click DialFree", "wait 3");
@@ -68,6 +68,7 @@ public class DialTests
         Run("click DialMax5");
         Assert.Equal(5 * paid, CoinManager.coin);
         Assert.False(Shown("DialReward"));
+        Assert.True(Shown("DialPanel"));
     }
 
     [Fact]

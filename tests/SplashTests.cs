@@ -13,6 +13,7 @@ public class SplashTests
         Assert.Contains("GetFreeCoins: Button interactable", shown);
         Assert.False(Shown("LoadScence"));
         Assert.True(Shown("SDKManager"));
+        Assert.Same(Object.FindObjectOfType<SDKManager>(), SDKManager.GetInstance());
         Assert.Empty(AndroidJavaObject.Calls);
     }
 
