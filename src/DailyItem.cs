@@ -40,7 +40,7 @@ public class DailyItem:MonoBehaviour
 	{
 		get
 		{
-			return PlayerPrefs.GetInt (curClaimKey + curIndex.ToString()) == 1 ? true : false;
+			return PlayerPrefs.GetInt (curClaimKey + curIndex.ToString()) == 1;
 		}
 
 		set
@@ -75,7 +75,7 @@ public class DailyItem:MonoBehaviour
 		} else {
 			claimTxt.text = "未达成";
 			claimBtn.interactable = false;
-			sliderImage.fillAmount = (float)dailyManager.curLevels/(float)claimedLevels;
+			sliderImage.fillAmount = (float)dailyManager.curLevels/claimedLevels;
 			sliderTxt.text = dailyManager.curLevels + " / " + claimedLevels;
 		}
 	}

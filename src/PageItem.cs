@@ -27,7 +27,7 @@ public class PageItem:MonoBehaviour
 	/// </summary>
 	public bool isVedioTimesFull{
 		get{
-			return VedioTimes == itemVehicleScripts[3].VedioPrice ? true : false;
+			return VedioTimes == itemVehicleScripts[3].VedioPrice;
 		}
 	}
 
