@@ -200,12 +200,10 @@ public class Dial : MonoBehaviour {
 		if (_isPause) {
 			close.gameObject.SetActive (false);
 			_isPause = false;
-			int rotNum = 0;
-			int endRotnum = 0;
-			rotNum = GetGift ();
+			int rotNum = GetGift ();
 			// For slot 3: 10*360 + 3*60 = 3780 degrees, applied as negative z. FastBeyond360 keeps
 			// the full turns instead of taking the shortest path.
-			endRotnum = _cyclesNum * 360+rotNum * 60;
+			int endRotnum = _cyclesNum * 360+rotNum * 60;
 			if (_dial.transform.rotation.z!=0) {
 				_dial.DORotate (new Vector3 (0,0, 0), 0.1f);
 			}
