@@ -109,19 +109,16 @@ public class AdBtns : MonoBehaviour
 			FindObjectOfType<GUIManager> ().UpdateTextCoin ();
 		}catch(System.Exception e){
 			Debug.Log ("null at column " + e.Message);
-			e.ToString ();
 		}
 		try{
 			FindObjectOfType<SoundScript> ().SuccessSoundCallBack ();
 		}catch(System.Exception e){
 			Debug.Log ("null at column " + e.Message);
-			e.ToString ();
 		}
 		try{
 			DataManager.Instance.AddX2Coins(1);
 		}catch(System.Exception e){
 			Debug.Log ("null at column " + e.Message);
-			e.ToString ();
 		}
 
 	}
