@@ -1,4 +1,4 @@
-// The start: does the Unity player's part around the game's scripts. It builds the scenes in
+// Plays the Unity player's part around the game's scripts. It builds the scenes in
 // code, as their scene files would, runs the frames, and feeds clicks, keys and the Android
 // side's messages typed on standard input.
 using System;
